@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Android.OS;
+
+using RestSharp;
+
+namespace AndroidRss
+{
+    public class MyRss
+    {
+        private RestClient _client;
+
+        public string FeedUrl { get; set; }
+
+        public MyRss(string feedUrl)
+        {
+            _client = new RestClient(feedUrl);
+            FeedUrl = feedUrl;
+        }
+
+        public RssFeed Get()
+        {
+            // Resource is set to the full feed address while the client already uses that address
+            // as its base, so the request path comes from RestSharp's joining of the two.
+            var request = new RestRequest { Method = Method.GET, Resource = FeedUrl };
+            IRestResponse<RssFeed> response = _client.Execute<RssFeed>(request);
+
+            // Data is whatever RestSharp deserialized into RssFeed; Items, Channels and the Item
+            // fields have getters only.
+            return response.Data;
+        }
+    }
+
+    public class Channel
+    {
+        public List<Item> Items { get; }
+    }
+
+    public class Item
+    {
+        public string Title { get; }
+        public string PubDate { get; }
+        public string Link { get; }
+    }
+
+    public class RssFeed
+    {
+        public List<Channel> Channels { get; }
+
+        public RssFeed()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace AndroidRss
+{
+	public class Resource
+	{
+		public class String
+		{
+			public static int ApplicationName = 2130837505;
+			public static int Hello = 2130837504;
+		}
+	}
+}
