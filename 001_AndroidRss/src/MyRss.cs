@@ -30,27 +30,27 @@ namespace AndroidRss
             var request = new RestRequest { Method = Method.GET, Resource = FeedUrl };
             IRestResponse<RssFeed> response = _client.Execute<RssFeed>(request);
 
-            // Data is whatever RestSharp deserialized into RssFeed; Items, Channels and the Item
-            // fields have getters only.
+            // Data is whatever RestSharp deserialized into RssFeed, through the setters of
+            // Channels, Items and the Item fields.
             return response.Data;
         }
     }
 
     public class Channel
     {
-        public List<Item> Items { get; }
+        public List<Item> Items { get; set; }
     }
 
     public class Item
     {
-        public string Title { get; }
-        public string PubDate { get; }
-        public string Link { get; }
+        public string Title { get; set; }
+        public string PubDate { get; set; }
+        public string Link { get; set; }
     }
 
     public class RssFeed
     {
-        public List<Channel> Channels { get; }
+        public List<Channel> Channels { get; set; }
 
         public RssFeed()
         {

@@ -100,6 +100,10 @@ namespace DailyText
 			_TodayButtom.Click += delegate {
 				Today();
 			};
+			// mp3 button setup
+			FindViewById <ImageButton> (Resource.Id.imageButton1).Click += delegate {
+				StartActivity(typeof(GetMp3));
+			};
 			// Load today's Daily Text
 			Today ();
 		}
