@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Net;
 
 using Android.App;
 using Android.Content;
@@ -29,6 +30,8 @@ namespace AndroidRss
             // as its base, so the request path comes from RestSharp's joining of the two.
             var request = new RestRequest { Method = Method.GET, Resource = FeedUrl };
             IRestResponse<RssFeed> response = _client.Execute<RssFeed>(request);
+            if (!response.IsSuccessful)
+                throw new WebException(response.ErrorMessage ?? response.StatusDescription, response.ErrorException);
 
             // Data is whatever RestSharp deserialized into RssFeed, through the setters of
             // Channels, Items and the Item fields.

@@ -37,6 +37,7 @@ namespace DailyText
 		Dictionary <int, string> _whatToPlay;
 
 		bool _isPlaying;
+		ImageButton _playingButton;
 		List <ImageButton> _listOfMp3Buttons;
 		string [] _channelList = new [] 
 		{EnglishWpublic, 
@@ -135,11 +136,10 @@ namespace DailyText
 				ImageButton aux = (ImageButton)sender;
 
 				// While anything is playing, any button only stops playback; it does not start the
-				// tapped item. The tapped button gets the play icon, whichever button started the
-				// sound.
+				// tapped item. The button that started the sound gets the play icon.
 				if (_isPlaying) {
 					Stop();
-					aux.SetImageResource(Android.Resource.Drawable.IcMediaPlay);
+					_playingButton.SetImageResource(Android.Resource.Drawable.IcMediaPlay);
 				} else {
 					Play(_whatToPlay [aux.Id], aux);
 				}
@@ -181,6 +181,7 @@ namespace DailyText
 				_player.Prepare();
 				_player.Start(); 
 				_isPlaying = true;
+				_playingButton = imageButton;
 				imageButton.SetImageResource(Resource.Drawable.ic_action_stop);
 			}
 		}

@@ -121,7 +121,7 @@ namespace DailyText
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToLongDateString();
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToLongDateString();
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {
@@ -134,16 +134,16 @@ namespace DailyText
 		/// </summary>
 		private void Left()
 		{			
-			// The neighbouring day comes from the displayed text. A failed lookup leaves the
-			// display as it was.
-			DateTime date = DateTime.Parse (_textViewDate.Text);
+			// The neighbouring day comes from the displayed text, or from today while none is shown.
+			// A failed lookup leaves the display as it was.
+			DateTime date = string.IsNullOrEmpty (_textViewDate.Text) ? DateTime.Today : DateTime.Parse (_textViewDate.Text);
 
 			// find daily text
-			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (-1).ToShortDateString(), "Japan");
+			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (-1).ToString("M/d/yyyy", CultureInfo.InvariantCulture), "Japan");
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToLongDateString();
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToLongDateString();
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {
@@ -156,14 +156,14 @@ namespace DailyText
 		/// </summary>
 		private void Right()
 		{
-			DateTime date = DateTime.Parse (_textViewDate.Text);
+			DateTime date = string.IsNullOrEmpty (_textViewDate.Text) ? DateTime.Today : DateTime.Parse (_textViewDate.Text);
 
 			// find daily text
-			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (1).ToShortDateString(), "Japan");
+			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (1).ToString("M/d/yyyy", CultureInfo.InvariantCulture), "Japan");
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToLongDateString();
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToLongDateString();
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {

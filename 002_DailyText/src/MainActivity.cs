@@ -125,7 +125,7 @@ namespace DailyText
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToLongDateString();
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToLongDateString();
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {
@@ -138,16 +138,16 @@ namespace DailyText
 		/// </summary>
 		private void Left()
 		{			
-			// The current date is taken from the displayed text. A failed lookup leaves it
-			// unchanged, so repeated presses try the same neighbouring day again.
-			DateTime date = DateTime.Parse (_textViewDate.Text);
+			// The current date is taken from the displayed text, or is today while none is shown.
+			// A failed lookup leaves it unchanged, so repeated presses try the same neighbouring day again.
+			DateTime date = string.IsNullOrEmpty (_textViewDate.Text) ? DateTime.Today : DateTime.Parse (_textViewDate.Text);
 
 			// find daily text
-			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (-1).ToShortDateString(), "English");
+			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (-1).ToString("M/d/yyyy", CultureInfo.InvariantCulture), "English");
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToLongDateString();
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToLongDateString();
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {
@@ -160,14 +160,14 @@ namespace DailyText
 		/// </summary>
 		private void Right()
 		{
-			DateTime date = DateTime.Parse (_textViewDate.Text);
+			DateTime date = string.IsNullOrEmpty (_textViewDate.Text) ? DateTime.Today : DateTime.Parse (_textViewDate.Text);
 
 			// find daily text
-			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (1).ToShortDateString(), "English");
+			var dailyTextResult = _dbHelper.GetDailyText(date.AddDays (1).ToString("M/d/yyyy", CultureInfo.InvariantCulture), "English");
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToLongDateString();
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToLongDateString();
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {

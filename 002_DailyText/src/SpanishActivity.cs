@@ -45,7 +45,7 @@ namespace DailyText
 		/// Holds the current date separately, because the es-ES text shown on screen cannot be
 		/// parsed back by DateTime.Parse under the device culture.
 		/// </summary>
-		private DateTime _EnglishDate;
+		private DateTime _EnglishDate = DateTime.Today;
 
 		protected override void OnCreate (Bundle bundle)
 		{
@@ -126,8 +126,8 @@ namespace DailyText
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_EnglishDate = DateTime.Parse (dailyTextResult.Date);
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToString("D" ,new CultureInfo("es-ES"));
+				_EnglishDate = DateTime.Parse (dailyTextResult.Date, CultureInfo.InvariantCulture);
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToString("D" ,new CultureInfo("es-ES"));
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {
@@ -147,11 +147,11 @@ namespace DailyText
 			_EnglishDate = _EnglishDate.AddDays (-1);
 
 			// find daily text
-			var dailyTextResult = _dbHelper.GetDailyText(lastDate.AddDays (-1).ToShortDateString(), "Spanish");
+			var dailyTextResult = _dbHelper.GetDailyText(lastDate.AddDays (-1).ToString("M/d/yyyy", CultureInfo.InvariantCulture), "Spanish");
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToString("D", new CultureInfo("es-ES"));
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToString("D", new CultureInfo("es-ES"));
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {
@@ -170,11 +170,11 @@ namespace DailyText
 			_EnglishDate = _EnglishDate.AddDays (1);
 
 			// find daily text
-			var dailyTextResult = _dbHelper.GetDailyText(lastDate.AddDays (+1).ToShortDateString(), "Spanish");
+			var dailyTextResult = _dbHelper.GetDailyText(lastDate.AddDays (+1).ToString("M/d/yyyy", CultureInfo.InvariantCulture), "Spanish");
 
 			if (dailyTextResult != null) {
 				// Bind Textview
-				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date).ToString("D" ,new CultureInfo("es-ES"));
+				_textViewDate.Text	= DateTime.Parse(dailyTextResult.Date, CultureInfo.InvariantCulture).ToString("D" ,new CultureInfo("es-ES"));
 				_textViewText.Text	= dailyTextResult.BibleText;
 				_textViewComment.Text 	= dailyTextResult.Comment;
 			} else {

@@ -64,9 +64,9 @@ namespace DailyText.Tests
 			return Phone.Current.FindViewById<View> (id).Shown;
 		}
 
-		static void AssertScreen (int day, string text, string culture = "en-US")
+		static void AssertScreen (int day, string text, string culture = null)
 		{
-			Assert.Equal (Today.AddDays (day).ToString ("D", new CultureInfo (culture)), Shown (Resource.Id.textViewDate));
+			Assert.Equal (Today.AddDays (day).ToString ("D", culture == null ? CultureInfo.CurrentCulture : new CultureInfo (culture)), Shown (Resource.Id.textViewDate));
 			Assert.Equal (text, Shown (Resource.Id.textViewDailyText));
 			Assert.Equal (text + " comment", Shown (Resource.Id.textViewDailyComment));
 		}
@@ -81,9 +81,12 @@ namespace DailyText.Tests
 			Assert.Empty (Phone.Alerts);
 		}
 
-		[Fact]
-		public void PreviousNextAndTodayOnTheEnglishScreen ()
+		[Theory]
+		[InlineData ("en-US")]
+		[InlineData ("en-GB")]
+		public void PreviousNextAndTodayOnTheEnglishScreen (string culture)
 		{
+			Thread.CurrentThread.CurrentCulture = new CultureInfo (culture);
 			Tables ("EnglishText", "JapanText", "SpanishText");
 			Row ("EnglishText", -1, "Yesterday");
 			Row ("EnglishText", 0, "Today");
@@ -99,6 +102,20 @@ namespace DailyText.Tests
 			AssertScreen (-1, "Yesterday");
 			Tap ("buttonToday");
 			AssertScreen (0, "Today");
+		}
+
+		[Fact]
+		public void PreviousStepsFromTodayWhenTodayHasNoText ()
+		{
+			Tables ("EnglishText", "JapanText", "SpanishText");
+			Row ("EnglishText", -1, "Yesterday");
+			Row ("SpanishText", -1, "Ayer");
+			Phone.Launch (typeof (MainActivity).Assembly);
+			Tap ("imageButtonLeft");
+			AssertScreen (-1, "Yesterday");
+			Phone.Menu (Resource.Id.spanish);
+			Tap ("imageButtonLeft");
+			AssertScreen (-1, "Ayer", "es-ES");
 		}
 
 		[Fact]
@@ -129,9 +146,12 @@ namespace DailyText.Tests
 			Assert.Null (dbHelper.GetDailyText ("1/2/2014", "English"));
 		}
 
-		[Fact]
-		public void JapaneseScreenFromTheMenu ()
+		[Theory]
+		[InlineData ("en-US")]
+		[InlineData ("ja-JP")]
+		public void JapaneseScreenFromTheMenu (string culture)
 		{
+			Thread.CurrentThread.CurrentCulture = new CultureInfo (culture);
 			Tables ("EnglishText", "JapanText", "SpanishText");
 			Row ("JapanText", 0, "今日の聖句");
 			Row ("JapanText", 1, "明日の聖句");
@@ -143,9 +163,12 @@ namespace DailyText.Tests
 			AssertScreen (1, "明日の聖句");
 		}
 
-		[Fact]
-		public void SpanishScreenFromTheMenu ()
+		[Theory]
+		[InlineData ("en-US")]
+		[InlineData ("es-ES")]
+		public void SpanishScreenFromTheMenu (string culture)
 		{
+			Thread.CurrentThread.CurrentCulture = new CultureInfo (culture);
 			Tables ("EnglishText", "JapanText", "SpanishText");
 			Row ("SpanishText", 0, "Texto de hoy");
 			Row ("SpanishText", -1, "Texto de ayer");

@@ -64,6 +64,7 @@ namespace DailyText.Tests
 			Assert.Equal (new [] { "Issue one", "Issue two" }, items.Select (i => i.Title));
 			Assert.Equal (IssueTwo, DateTime.Parse (items [1].PubDate).ToUniversalTime ());
 			Assert.EndsWith ("/wp/Issue%20two.mp3", items [1].Link);
+			Assert.Throws<WebException> (() => new MyRss ("http://feeds.test/apps/x?rmn=none").Get ());
 		}
 
 		[Fact]
@@ -91,7 +92,8 @@ namespace DailyText.Tests
 			Assert.Equal ("ic_action_stop", first.Shown);
 			second.PerformClick ();
 			Assert.False (Phone.Player.IsPlaying);
-			Assert.Equal ("IcMediaPlay", second.Shown);
+			Assert.Equal ("IcMediaPlay", first.Shown);
+			Assert.Equal ("ic_action_mp3", second.Shown);
 			second.PerformClick ();
 			var player = Phone.Player;
 			Assert.True (player.IsPlaying);
