@@ -39,7 +39,7 @@ namespace DailyText
 		// left arrow button
 		private ImageButton _LeftButton;
 		// today
-		private Button _TodayButtom;
+		private Button _TodayButton;
 
 		private int _notFound;
 
@@ -97,8 +97,8 @@ namespace DailyText
 				Right();
 			};
 			// today button setup
-			_TodayButtom = FindViewById <Button> (Resource.Id.buttonToday);
-			_TodayButtom.Click += delegate {
+			_TodayButton = FindViewById <Button> (Resource.Id.buttonToday);
+			_TodayButton.Click += delegate {
 				Today();
 			};
 			// Load today's Daily Text

@@ -38,7 +38,7 @@ namespace DailyText
 		// left arrow button
 		private ImageButton _LeftButton;
 		// today
-		private Button _TodayButtom;
+		private Button _TodayButton;
 
 		private int _notFound;
 		protected override void OnCreate (Bundle bundle)
@@ -96,8 +96,8 @@ namespace DailyText
 				Right();
 			};
 			// today button setup
-			_TodayButtom = FindViewById <Button> (Resource.Id.buttonToday);
-			_TodayButtom.Click += delegate {
+			_TodayButton = FindViewById <Button> (Resource.Id.buttonToday);
+			_TodayButton.Click += delegate {
 				Today();
 			};
 			// mp3 button setup
