@@ -100,16 +100,16 @@ namespace DailyText
 					// Ids restart at 1 for each channel. Keys in _whatToPlay must stay unique,
 					// because Dictionary.Add throws on a duplicate.
 					id = 1;
-					foreach (var field in channel.Items)
+					foreach (var item in channel.Items)
 					{
 						
 						TextView textView = new TextView(this);
 						textView.SetTextAppearance(this, 16974255);
-						textView.Text = field.Title;
+						textView.Text = item.Title;
 
 						TextView textView2 = new TextView(this);
 						textView2.SetTextAppearance(this, 16974255);
-						textView2.Text = DateTime.Parse (field.PubDate).ToLongDateString();
+						textView2.Text = DateTime.Parse (item.PubDate).ToLongDateString();
 
 						ImageButton imageButton = new ImageButton(this);
 						imageButton.SetImageResource(Resource.Drawable.ic_action_mp3);
@@ -121,7 +121,7 @@ namespace DailyText
 						// to find the URL.
 						imageButton.Id = id;
 						imageButton.Click += new EventHandler(link_Click);
-						_whatToPlay.Add(id,field.Link);
+						_whatToPlay.Add(id,item.Link);
 						_listOfMp3Buttons.Add(imageButton);
 						id++;
 						_dynamicLayout.AddView(textView);
@@ -133,7 +133,7 @@ namespace DailyText
 
 			void link_Click (object sender, EventArgs e)
 			{
-				ImageButton aux = (ImageButton)sender;
+				ImageButton imageButton = (ImageButton)sender;
 
 				// While anything is playing, any button only stops playback; it does not start the
 				// tapped item. The button that started the sound gets the play icon.
@@ -141,7 +141,7 @@ namespace DailyText
 					Stop();
 					_playingButton.SetImageResource(Android.Resource.Drawable.IcMediaPlay);
 				} else {
-					Play(_whatToPlay [aux.Id], aux);
+					Play(_whatToPlay [imageButton.Id], imageButton);
 				}
 			}
 
