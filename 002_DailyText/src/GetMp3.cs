@@ -120,7 +120,7 @@ namespace DailyText
 						// The view Id doubles as the key into _whatToPlay, which link_Click uses
 						// to find the URL.
 						imageButton.Id = id;
-						imageButton.Click += new EventHandler(link_Click);
+						imageButton.Click += link_Click;
 						_whatToPlay.Add(id,item.Link);
 						_listOfMp3Buttons.Add(imageButton);
 						id++;
