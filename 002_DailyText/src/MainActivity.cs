@@ -138,8 +138,9 @@ namespace DailyText
 		/// </summary>
 		private void Left()
 		{			
-			// The current date is taken from the displayed text, or is today while none is shown.
-			// A failed lookup leaves it unchanged, so repeated presses try the same neighbouring day again.
+			// The current date is taken from the displayed text, or is today while none is shown. A
+			// failed lookup leaves it unchanged, so repeated presses try the same neighbouring day
+			// again.
 			DateTime date = string.IsNullOrEmpty (_textViewDate.Text) ? DateTime.Today : DateTime.Parse (_textViewDate.Text);
 
 			// find daily text
